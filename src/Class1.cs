@@ -1,0 +1,6 @@
+namespace Consign
+{
+    public class Class1
+    { 
+    }
+}
