@@ -54,6 +54,7 @@ namespace Consign.DAL
                     }
 
                     dataBase.UpdateDataset(cNBillSetDS, entry, tran, "AllMast", "AllMastId");
+                    dataBase.UpdateDataset(allListDS, entry, tran, "AllList", "AllListId");
                     tran.Commit();
                     return true;
                 }

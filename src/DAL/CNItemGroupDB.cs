@@ -113,7 +113,7 @@ namespace Consign.DAL
         public DataSet getCNItemGroups()
         {
             string cmdText = "SELECT ConsItemID, ItName FROM ConsItem " + Common.Settings.dbNoLockString + 
-                " WHERE T = 0 ORDER BY ItName";
+                " WHERE R = 0 AND T = 0 AND TYPE = 1 ORDER BY ItName";
 
             DataSet dsCNItemGroup;
             DataBase dataBase = new DataBase();
