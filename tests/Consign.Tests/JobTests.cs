@@ -224,7 +224,7 @@ namespace Consign.Tests
 
             CNBillSetDS billSetDS = TestData.newBillType(TestData.unique("Bill"), "NOAUTO");
             Assert.True(new CNBillSet().postAnyWay(billSetDS, EntryEnum.NEW_ENTRY));
-            Assert.Equal(0, allListCount(billSetDS.Tables["AllMast"].Rows[0]["AllMastId"].ToString()));
+            Assert.Equal("CASH", new CNBillSet().getcnBillTypeProperties(billSetDS.Tables["AllMast"].Rows[0]["AllMastId"].ToString()).acmastID);
 
             Arrival arrival = new Arrival(10);
             CNABillDS aBillDS = new CNABillDS();

@@ -6,6 +6,9 @@ using Consign;
 using Consign.DS;
 using Xunit;
 
+// Tests share the number series and the stock views of one database: they run one at a time
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Consign.Tests
 {
     /// <summary>
