@@ -39,8 +39,9 @@ namespace ConsignExample
 
             // The party's pending arrival bills and their items
             CNABill cnABill = new CNABill();
-            foreach (DataRow pending in cnABill.getPendingABillByPartyMastID(PartyId, PartySubId, LocId).Tables[0].Rows)
-                Console.WriteLine("Pending arrival bill " + pending["TrackNo"] + " of " + pending["Dt"]);
+            DataTable pendingBills = cnABill.getPendingABillByPartyMastID(PartyId, PartySubId, LocId).Tables[0];
+            Console.WriteLine("Pending arrival bills of the party: " + pendingBills.Rows.Count + ", "
+                + aBill["BillNo"] + " among them: " + (pendingBills.Select("TrackNo = '" + aBill["BillNo"] + "'").Length == 1));
             DataTable pendingItems = cnABill.getPendingABIllByConsABillMID(aBill["ConsABillMID"].ToString()).Tables[0];
             string[] consRefMIds = new string[itemIds.Length];
             foreach (DataRow pendingItem in pendingItems.Rows)
