@@ -39,21 +39,13 @@ namespace DataAccess
         /// <returns>the first value of the first row, null when there is no row</returns>
         public object ExecuteScalar(IDbConnection connection, CommandType commandType, string commandText)
         {
-            using (IDbCommand command = createCommand(connection, null, commandText))
-            {
-                command.CommandType = commandType;
-                return command.ExecuteScalar();
-            }
+            return scalar(connection, null, commandType, commandText);
         }
 
         /// <returns>the first value of the first row, read inside tran; null when there is no row</returns>
         public object ExecuteScalar(IDbTransaction tran, CommandType commandType, string commandText)
         {
-            using (IDbCommand command = createCommand(tran.Connection, tran, commandText))
-            {
-                command.CommandType = commandType;
-                return command.ExecuteScalar();
-            }
+            return scalar(tran.Connection, tran, commandType, commandText);
         }
 
         /// <summary>
@@ -63,18 +55,10 @@ namespace DataAccess
         internal object executeScalar(IDbTransaction tran, string commandText, params object[] values)
         {
             if (tran != null)
-            {
-                using (IDbCommand command = createCommand(tran.Connection, tran, commandText, values))
-                {
-                    return command.ExecuteScalar();
-                }
-            }
+                return scalar(tran.Connection, tran, CommandType.Text, commandText, values);
             using (IDbConnection connection = GetConnection())
             {
-                using (IDbCommand command = createCommand(connection, null, commandText, values))
-                {
-                    return command.ExecuteScalar();
-                }
+                return scalar(connection, null, CommandType.Text, commandText, values);
             }
         }
 
@@ -217,6 +201,15 @@ namespace DataAccess
         #endregion
 
         #region Private helper methods
+        private object scalar(IDbConnection connection, IDbTransaction tran, CommandType commandType, string commandText, params object[] values)
+        {
+            using (IDbCommand command = createCommand(connection, tran, commandText, values))
+            {
+                command.CommandType = commandType;
+                return command.ExecuteScalar();
+            }
+        }
+
         private IDbCommand createCommand(IDbConnection connection, IDbTransaction tran, string commandText, params object[] values)
         {
             IDbCommand command = connection.CreateCommand();
