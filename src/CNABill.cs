@@ -44,9 +44,9 @@ namespace Consign
                     CNABillCOM cNABillCOM = new CNABillCOM();
                     returnValue = cNABillCOM.post(cNABillDS, errorData, EntryEnum.DELETE);
                 }
-                catch
+                catch (System.Exception e)
                 {
-                    returnValue = false;
+                    returnValue = BusinessHelper.logerror(string.Empty, e.Message, errorData);
                 }
             }
             return returnValue;

@@ -44,9 +44,9 @@ namespace Consign
                     CNBillSetDB CNBillSetDB = new CNBillSetDB();
                     returnValue = CNBillSetDB.post(cnBillSetDS, EntryEnum.DELETE);
                 }
-                catch
+                catch (System.Exception e)
                 {
-                    returnValue = false;
+                    returnValue = BusinessHelper.logerror(string.Empty, e.Message, errorData);
                 }
             }
             return returnValue;

@@ -64,9 +64,9 @@ namespace Consign
                     CNDNoteCOM cNDNoteCOM = new CNDNoteCOM();
                     valid = cNDNoteCOM.post(cNDNoteDS, errorData, EntryEnum.Delete);
                 }
-                catch
+                catch (System.Exception e)
                 {
-                    valid = false;
+                    valid = BusinessHelper.logerror(string.Empty, e.Message, errorData);
                 }
             }
             return valid;

@@ -85,8 +85,8 @@ namespace Consign
 					Consign.DAL.CNItemDB cNItemDB = new Consign.DAL.CNItemDB ();
 					status = cNItemDB.post(cNItemDS,EntryEnum.Delete);
 				}
-				catch {	
-					status = false;
+				catch (System.Exception e) {
+					status = BusinessHelper.logerror(string.Empty, e.Message, errorData);
 				}
 			}
 			return status;

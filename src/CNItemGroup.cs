@@ -64,9 +64,9 @@ namespace Consign
                     CNItemGroupDB cNItemGroupDB = new CNItemGroupDB();
                     valid = cNItemGroupDB.post(cNItemDS, EntryEnum.Delete);
                 }
-                catch
+                catch (System.Exception e)
                 {
-                    valid = false;
+                    valid = BusinessHelper.logerror(string.Empty, e.Message, errorData);
                 }
             }
             return valid;

@@ -42,9 +42,9 @@ namespace Consign
                     CNRackDB cNRackDB = new CNRackDB();
                     returnValue = cNRackDB.post(cNRackDS, EntryEnum.DELETE);
                 }
-                catch
+                catch (System.Exception e)
                 {
-                    returnValue = false;
+                    returnValue = BusinessHelper.logerror(string.Empty, e.Message, errorData);
                 }
             }
             return returnValue;

@@ -65,7 +65,8 @@ namespace Consign.DAL
             }
             finally
             {
-                tran.Dispose();
+                if (tran != null)
+                    tran.Dispose();
             }
         }
         public void fillByID(CNBillSetDS cNBillSetDS, string allmastID)

@@ -36,7 +36,8 @@ namespace Consign.DAL
             }
             finally
             {
-                tran.Dispose();
+                if (tran != null)
+                    tran.Dispose();
             }
         }
         public void fillByID(CNRackDS cNRackDS, string consRackId)
