@@ -64,7 +64,7 @@ namespace Consign
                     CNDNoteCOM cNDNoteCOM = new CNDNoteCOM();
                     valid = cNDNoteCOM.post(cNDNoteDS, errorData, EntryEnum.Delete);
                 }
-                catch (System.Exception e)
+                catch (Exception e)
                 {
                     valid = BusinessHelper.logerror(string.Empty, e.Message, errorData);
                 }

@@ -85,7 +85,7 @@ namespace Consign
 					Consign.DAL.CNItemDB cNItemDB = new Consign.DAL.CNItemDB ();
 					status = cNItemDB.post(cNItemDS,EntryEnum.Delete);
 				}
-				catch (System.Exception e) {
+				catch (Exception e) {
 					status = BusinessHelper.logerror(string.Empty, e.Message, errorData);
 				}
 			}

@@ -64,7 +64,7 @@ namespace Consign
                     CNItemGroupDB cNItemGroupDB = new CNItemGroupDB();
                     valid = cNItemGroupDB.post(cNItemDS, EntryEnum.Delete);
                 }
-                catch (System.Exception e)
+                catch (Exception e)
                 {
                     valid = BusinessHelper.logerror(string.Empty, e.Message, errorData);
                 }
