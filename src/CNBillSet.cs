@@ -17,8 +17,8 @@ namespace Consign
             bool returnValue = validate(cnBillSetDS, errorData, EntryEnum.NEW_ENTRY);
             if (returnValue)
             {
-                CNBillSetDB CNBillSetDB = new CNBillSetDB();
-                returnValue = CNBillSetDB.post(cnBillSetDS, EntryEnum.NEW_ENTRY);
+                CNBillSetDB cNBillSetDB = new CNBillSetDB();
+                returnValue = cNBillSetDB.post(cnBillSetDS, EntryEnum.NEW_ENTRY);
             }
             return returnValue;
         }
@@ -28,8 +28,8 @@ namespace Consign
             bool returnValue = validate(cnBillSetDS, errorData, EntryEnum.MODIFY);
             if (returnValue)
             {
-                CNBillSetDB CNBillSetDB = new CNBillSetDB();
-                returnValue = CNBillSetDB.post(cnBillSetDS, EntryEnum.MODIFY);
+                CNBillSetDB cNBillSetDB = new CNBillSetDB();
+                returnValue = cNBillSetDB.post(cnBillSetDS, EntryEnum.MODIFY);
             }
             return returnValue;
         }
@@ -41,8 +41,8 @@ namespace Consign
                 try
                 {
                     BusinessHelper.FillDeleteFlag(cnBillSetDS, "AllMast", "AllMastId");
-                    CNBillSetDB CNBillSetDB = new CNBillSetDB();
-                    returnValue = CNBillSetDB.post(cnBillSetDS, EntryEnum.DELETE);
+                    CNBillSetDB cNBillSetDB = new CNBillSetDB();
+                    returnValue = cNBillSetDB.post(cnBillSetDS, EntryEnum.DELETE);
                 }
                 catch (System.Exception e)
                 {
@@ -67,14 +67,14 @@ namespace Consign
        //Methods
         private void setData(CNBillSetDS cnBillSetDS, EntryEnum entry)
         {
-            DataRow myAcMastRow = cnBillSetDS.Tables["AllMast"].Rows[0];
-            myAcMastRow["Type"] = 2;
+            DataRow myAllMastRow = cnBillSetDS.Tables["AllMast"].Rows[0];
+            myAllMastRow["Type"] = 2;
             Allmast allmast = new Allmast();
-            DataSet dataSet = allmast.getByID(myAcMastRow["AllParentId"].ToString());
-            myAcMastRow["AllSuperId"] = dataSet.Tables[0].Rows[0]["AllSuperId"];
-            myAcMastRow["EntityId"] = dataSet.Tables[0].Rows[0]["EntityId"];
-            myAcMastRow["AllActId"] = dataSet.Tables[0].Rows[0]["AllActId"];
-            myAcMastRow["AllGrpCode"] = dataSet.Tables[0].Rows[0]["AllGrpCode"];
+            DataSet dataSet = allmast.getByID(myAllMastRow["AllParentId"].ToString());
+            myAllMastRow["AllSuperId"] = dataSet.Tables[0].Rows[0]["AllSuperId"];
+            myAllMastRow["EntityId"] = dataSet.Tables[0].Rows[0]["EntityId"];
+            myAllMastRow["AllActId"] = dataSet.Tables[0].Rows[0]["AllActId"];
+            myAllMastRow["AllGrpCode"] = dataSet.Tables[0].Rows[0]["AllGrpCode"];
             //Clering the terms if any found in the master
             TableHelper.deleteRows(cnBillSetDS.Tables["TermMast"]);
         }

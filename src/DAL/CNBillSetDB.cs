@@ -84,18 +84,18 @@ namespace Consign.DAL
         private bool tranValidate(CNBillSetDS cNBillSetDS, EntryEnum entry, IDbTransaction tran, DataBase dataBase)
         {
             bool returnValue = true;
-            DataRow myConsRackRow = cNBillSetDS.Tables["AllMast"].Rows[0];
+            DataRow myAllMastRow = cNBillSetDS.Tables["AllMast"].Rows[0];
             // The same name should not be allowed twice
-            string consRackId = getAllMastIdTran(myConsRackRow["Name"].ToString(),
+            string allMastId = getAllMastIdTran(myAllMastRow["Name"].ToString(),
                                                    tran, dataBase);
 
-            if (!string.IsNullOrEmpty(consRackId))
+            if (!string.IsNullOrEmpty(allMastId))
             {
                 if (entry == EntryEnum.NEW_ENTRY)
                 {
                     returnValue = false;
                 }
-                else if (!consRackId.Equals(myConsRackRow["AllMastId"].ToString()))
+                else if (!allMastId.Equals(myAllMastRow["AllMastId"].ToString()))
                 {
                     returnValue = false;
                 }
@@ -107,10 +107,10 @@ namespace Consign.DAL
             string queryStr = "SELECT AllMastId FROM AllMast "
                             + "WHERE Name ='" + Utility.CleanString(name) + "' "
                             + "AND R = 0 AND T = 0";
-            object consRackId = dataBase.ExecuteScalar(tran, System.Data.CommandType.Text, queryStr);
-            if (consRackId != null && consRackId != System.DBNull.Value)
+            object allMastId = dataBase.ExecuteScalar(tran, System.Data.CommandType.Text, queryStr);
+            if (allMastId != null && allMastId != System.DBNull.Value)
             {
-                return consRackId.ToString();
+                return allMastId.ToString();
             }
             else
             {
