@@ -140,7 +140,7 @@ namespace Consign
                     if (string.IsNullOrEmpty(consRefmid))
                     {
 
-                        consRefmid = insertNewItREfMast(cNABillDS.Tables["ConsRefM"], myConsABillMRow, myConsRefDetRow);
+                        consRefmid = insertNewConsRefMast(cNABillDS.Tables["ConsRefM"], myConsABillMRow, myConsRefDetRow);
                     }
                     myConsRefDetRow["ConsRefMId"] = consRefmid;
                     myConsRefRow["ConsRefMId"] = consRefmid;
@@ -168,29 +168,29 @@ namespace Consign
             }
             return myConsRefMid;
         }
-        private string insertNewItREfMast(DataTable dtblConsRefM, DataRow myConsABillMRow,
+        private string insertNewConsRefMast(DataTable dtblConsRefM, DataRow myConsABillMRow,
                                              DataRow myConsRefDetRow)
         {
-            DataRow myItRefMRow = dtblConsRefM.NewRow();
-            string ConsRefmid = BusinessHelper.NewPrimaryID("ConsRefM");
-            myItRefMRow["ConsRefMId"] = ConsRefmid;
-            myItRefMRow["LocID"] = myConsABillMRow["LocId"];
-            myItRefMRow["SecID"] = myConsABillMRow["SecID"];
-            myItRefMRow["ConsABillMId"] = myConsABillMRow["ConsABillMId"];
-            myItRefMRow["AcMastId"] = myConsABillMRow["AcMastId"];
-            myItRefMRow["AcHeadId"] = myConsABillMRow["AcHeadId"];
-            myItRefMRow["AcSubId"] = myConsABillMRow["AcSubId"];
-            myItRefMRow["ConsItemId"] = myConsRefDetRow["ConsItemId"];
-            myItRefMRow["Dt"] = myConsABillMRow["Dt"];
-            myItRefMRow["VcTypeId"] = myConsABillMRow["VcTypeId"];
-            myItRefMRow["VcTypeSubId"] = myConsABillMRow["VcTypeSubId"];
-            myItRefMRow["RefNo"] = myConsRefDetRow["RefNo"];
-            myItRefMRow["RefType"] = 1;
-            myItRefMRow["ConsRefBaseId"] = ConsRefmid;
-            myItRefMRow["Mid"] = myConsABillMRow["Mid"];
-            Utility.FillLink(myItRefMRow, myConsABillMRow, "ConsABillMId", myConsABillMRow["ConsABillMId"].ToString(), 0);
-            dtblConsRefM.Rows.Add(myItRefMRow);
-            return ConsRefmid;
+            DataRow myConsRefMRow = dtblConsRefM.NewRow();
+            string consRefMId = BusinessHelper.NewPrimaryID("ConsRefM");
+            myConsRefMRow["ConsRefMId"] = consRefMId;
+            myConsRefMRow["LocID"] = myConsABillMRow["LocId"];
+            myConsRefMRow["SecID"] = myConsABillMRow["SecID"];
+            myConsRefMRow["ConsABillMId"] = myConsABillMRow["ConsABillMId"];
+            myConsRefMRow["AcMastId"] = myConsABillMRow["AcMastId"];
+            myConsRefMRow["AcHeadId"] = myConsABillMRow["AcHeadId"];
+            myConsRefMRow["AcSubId"] = myConsABillMRow["AcSubId"];
+            myConsRefMRow["ConsItemId"] = myConsRefDetRow["ConsItemId"];
+            myConsRefMRow["Dt"] = myConsABillMRow["Dt"];
+            myConsRefMRow["VcTypeId"] = myConsABillMRow["VcTypeId"];
+            myConsRefMRow["VcTypeSubId"] = myConsABillMRow["VcTypeSubId"];
+            myConsRefMRow["RefNo"] = myConsRefDetRow["RefNo"];
+            myConsRefMRow["RefType"] = 1;
+            myConsRefMRow["ConsRefBaseId"] = consRefMId;
+            myConsRefMRow["Mid"] = myConsABillMRow["Mid"];
+            Utility.FillLink(myConsRefMRow, myConsABillMRow, "ConsABillMId", myConsABillMRow["ConsABillMId"].ToString(), 0);
+            dtblConsRefM.Rows.Add(myConsRefMRow);
+            return consRefMId;
         }
         private bool validate(CNABillDS cNABillDS, ErrorData errorData, EntryEnum entry)
         {

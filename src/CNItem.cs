@@ -223,8 +223,8 @@ namespace Consign
 		/// <returns></returns>
 		public string getCNItNameByConsItemId(string consItemId)
 		{
-			Consign.DAL.CNItemDB cnBatchDB = new Consign.DAL.CNItemDB();
-			return cnBatchDB.getCNItNameByConsItemId(consItemId);
+			Consign.DAL.CNItemDB cNItemDB = new Consign.DAL.CNItemDB();
+			return cNItemDB.getCNItNameByConsItemId(consItemId);
 		}
 		#endregion
 

@@ -23,7 +23,7 @@ namespace Consign.DAL
 
                 //new bill number replacement
                 if (entry == EntryEnum.Insert)
-                    cNDALHelper.replanceNewCNBillNumber(cNABillDS.Tables["ConsABillM"].Rows[0], tran, dataBase);
+                    cNDALHelper.replaceNewCNBillNumber(cNABillDS.Tables["ConsABillM"].Rows[0], tran, dataBase);
 
                 // validate bill number
                 if (!cNDALHelper.validateCNBillNumber(cNABillDS.Tables["ConsABillM"], tran, dataBase))

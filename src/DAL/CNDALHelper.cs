@@ -9,7 +9,7 @@ namespace Consign.DAL
 {
     class CNDALHelper
     {
-        public void replanceNewCNBillNumber(DataRow myTranMastRow, IDbTransaction tran, DataBase dataBase)
+        public void replaceNewCNBillNumber(DataRow myTranMastRow, IDbTransaction tran, DataBase dataBase)
         {
             //Get and setting the bill number
             if (myTranMastRow["NoEntryType"].ToString() == "0")

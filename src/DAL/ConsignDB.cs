@@ -239,7 +239,7 @@ namespace Consign.DAL {
 
 				if (entry == EntryEnum.New)
 				{
-					helper.replanceNewCNBillNumber(cNDNoteDS.Tables["ConsABillM"].Rows[0],tran,dataBase);
+					helper.replaceNewCNBillNumber(cNDNoteDS.Tables["ConsABillM"].Rows[0],tran,dataBase);
 				}
 
 
@@ -268,15 +268,15 @@ namespace Consign.DAL {
 		/// the function which calls the database with the ConsABillMId which was passed as the parameter
 		/// and fills the cNDNoteDS passed as the parameter with the data obtained 
 		/// </summary>
-		/// <param name="cCNDNoteDS"><see cref="CNDNoteDS"/> stromgle typed DataSet</param>
+		/// <param name="cNDNoteDS"><see cref="CNDNoteDS"/> stromgle typed DataSet</param>
 		/// <param name="consABillMId">ConsABillM.ConsABillMId</param>
 		/// <example> this method can be called as cNDNoteDS,"1")</example>
-		public void fillByID(CNDNoteDS cCNDNoteDS, string consABillMId)
+		public void fillByID(CNDNoteDS cNDNoteDS, string consABillMId)
 		{
 			DataBase dataBase = new DataBase();
 			using(IDbConnection myConnection = dataBase.GetConnection()){
 				// Let the DataBase fill the CnDNoteDS by the  ID
-				dataBase.FillDatasetByID(cCNDNoteDS,myConnection,"ConsABillMId", consABillMId);
+				dataBase.FillDatasetByID(cNDNoteDS,myConnection,"ConsABillMId", consABillMId);
 			}
 		}
 		#endregion
