@@ -158,10 +158,8 @@ namespace Consign
             {
                 filterString = filterString + " AND AcSubId ='" + myConsRefDetRow["AcSubId"] + "'";
             }
-            DataRow[] myConsRefMRows;
-            string myConsRefMid;
-            myConsRefMRows = dtblConsRefM.Select(filterString);
-            myConsRefMid = string.Empty;
+            DataRow[] myConsRefMRows = dtblConsRefM.Select(filterString);
+            string myConsRefMid = string.Empty;
             if (myConsRefMRows.Length > 0)
             {
                 myConsRefMid = myConsRefMRows[0]["ConsRefMId"].ToString();
@@ -194,8 +192,7 @@ namespace Consign
         }
         private bool validate(CNABillDS cNABillDS, ErrorData errorData, EntryEnum entry)
         {
-            bool returnValue;
-            returnValue = true;
+            bool returnValue = true;
             return returnValue;
         }
         //Data access methods

@@ -23,7 +23,7 @@ namespace Consign
 			string strCondition = "ConsItemId ='"+(consItemID ?? string.Empty).Replace("'", "''")+"'";
 			if (!String.IsNullOrEmpty(locID)  && locID !="#ALL")
 			{
-				strCondition = strCondition + " AND LocId ='"+locID.Replace("'", "''")+"'"; ;
+				strCondition = strCondition + " AND LocId ='"+locID.Replace("'", "''")+"'";
 			}
 			if (!String.IsNullOrEmpty(consRefMId)) 
 			{
@@ -61,7 +61,7 @@ namespace Consign
 			string strCondition = "ConsItemId ='"+(consItemID ?? string.Empty).Replace("'", "''")+"'";
 			if (!String.IsNullOrEmpty(locID) && locID !="#ALL")
 			{
-				strCondition = strCondition + " AND LocId ='"+locID.Replace("'", "''")+"'"; ;
+				strCondition = strCondition + " AND LocId ='"+locID.Replace("'", "''")+"'";
 			}
 			if (!String.IsNullOrEmpty(consRefMId)) 
 			{

@@ -26,13 +26,12 @@ namespace Consign
 		public bool cnPhysicalStockValidate(DataSet ds, ErrorData errorData,IDbTransaction tran,DataBase dataBase, EntryEnum entry, string strLocID)
 		{
 			bool status = true;
-			decimal factStock,salStock,balStock,oldSalStock,purStock,oldPurStock;
-			salStock= new decimal(0);
-			oldSalStock= new decimal(0);
-			balStock= new decimal(0);
-			factStock= new decimal(0);
-			purStock= new decimal(0);
-			oldPurStock = new decimal(0);
+			decimal factStock,salStock,balStock,oldSalStock,purStock;
+			salStock= 0m;
+			oldSalStock= 0m;
+			balStock= 0m;
+			factStock= 0m;
+			purStock= 0m;
 			string strCondition;
 
 			
@@ -60,10 +59,10 @@ namespace Consign
 			CNStatus cnSt= new CNStatus();
 			foreach(DataRow drow in DtbRefSumm.Rows)
 			{
-				factStock = ((drow["SalesQty"])==System.DBNull.Value?new decimal(0):decimal.Parse((drow["SalesQty"]).ToString()));
-				purStock =  ((drow["PurchQty"]) == (System.DBNull.Value) ? new decimal(0) : decimal.Parse((drow["PurchQty"]).ToString()));
-				oldSalStock =new decimal(0);
-				salStock = new decimal(0);
+				factStock = ((drow["SalesQty"])==System.DBNull.Value?0m:decimal.Parse((drow["SalesQty"]).ToString()));
+				purStock =  ((drow["PurchQty"]) == (System.DBNull.Value) ? 0m : decimal.Parse((drow["PurchQty"]).ToString()));
+				oldSalStock =0m;
+				salStock = 0m;
 				
 				//Seeks the matching original rows and marks them as valid
 				if ( dtbOldrefdet != null && dtbOldrefdet.Rows.Count !=0)
@@ -84,8 +83,8 @@ namespace Consign
 						foreach(DataRow dr in selRows)
 						{
 							dr["Flagvalid"] = 1;
-							oldSalStock +=  (dr["PurchQty"])==System.DBNull.Value ? new decimal(0):decimal.Parse((dr["PurchQty"]).ToString());
-							salStock +=(dr["SalesQty"])==System.DBNull.Value ? new decimal(0):decimal.Parse((dr["SalesQty"]).ToString());
+							oldSalStock +=  (dr["PurchQty"])==System.DBNull.Value ? 0m:decimal.Parse((dr["PurchQty"]).ToString());
+							salStock +=(dr["SalesQty"])==System.DBNull.Value ? 0m:decimal.Parse((dr["SalesQty"]).ToString());
 						}
 					}
 				}
@@ -96,7 +95,7 @@ namespace Consign
 				factStock = factStock - salStock -  purStock + oldSalStock ;
 				if (factStock > balStock) 
 				{
-					status = BusinessHelper.logerror(string.Empty,"Stock for Item " +new CNItem().getCNItNameByConsItemId(drow["ConsItemId"].ToString()).Trim()+" is moving to negetive is not allowed",errorData); ;
+					status = BusinessHelper.logerror(string.Empty,"Stock for Item " +new CNItem().getCNItNameByConsItemId(drow["ConsItemId"].ToString()).Trim()+" is moving to negetive is not allowed",errorData);
 				}
 				if (!status) 
 				{
@@ -114,14 +113,14 @@ namespace Consign
 				foreach (DataRow drow in dtbOldRefSumm.Rows)
 				{
 					//# Get The Stock To Be available 
-					salStock = (drow["SalesQTy"] == System.DBNull.Value)? new decimal(0) : decimal.Parse((drow["SalesQTy"]).ToString());
-					purStock = (drow["PurchQty"] == System.DBNull.Value)? new decimal(0) : decimal.Parse((drow["PurchQty"]).ToString());
+					salStock = (drow["SalesQTy"] == System.DBNull.Value)? 0m : decimal.Parse((drow["SalesQTy"]).ToString());
+					purStock = (drow["PurchQty"] == System.DBNull.Value)? 0m : decimal.Parse((drow["PurchQty"]).ToString());
 					balStock = cnSt.getCurrentCNItStock(drow["ConsItemId"].ToString(),drow["LocId"].ToString(),drow["ConsRefMId"].ToString(),drow["ConsRackId"].ToString(),drow["AcmastId"].ToString(),drow.IsNull("AcSubId")? string.Empty : drow["AcSubId"].ToString());
-					factStock = new decimal(0) - salStock - new decimal(0)  + purStock;
+					factStock = 0m - salStock - 0m  + purStock;
 				
 					if (factStock > balStock)
 					{
-						status = BusinessHelper.logerror(string.Empty,"Stock for " +new CNItem().getCNItNameByConsItemId(drow["ConsItemId"].ToString()).Trim()+" is moving to negetive is not allowed",errorData); ;
+						status = BusinessHelper.logerror(string.Empty,"Stock for " +new CNItem().getCNItNameByConsItemId(drow["ConsItemId"].ToString()).Trim()+" is moving to negetive is not allowed",errorData);
 					}
 					if (!status) 
 					{

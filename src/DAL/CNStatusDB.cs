@@ -31,7 +31,7 @@ namespace Consign.DAL
 			{
 				return decimal.Parse(obj.ToString());
 			}
-			return (decimal)0;			
+			return 0m;			
 		}
 		#endregion
 
@@ -56,7 +56,7 @@ namespace Consign.DAL
 			{
 				return decimal.Parse(obj.ToString());
 			}
-			return (decimal)0;			
+			return 0m;			
 		}
 		#endregion 
 
