@@ -8,7 +8,7 @@ using SmUtils;
 namespace Consign
 {
 	/// <summary>
-	/// Summary description for ConignHelper.
+	/// Summary description for ConsignHelper.
 	/// </summary>
 	internal class ConsignHelper 
 	{
