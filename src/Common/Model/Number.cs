@@ -13,7 +13,7 @@ namespace Common.Model
         private string _SPfix;
         #endregion
 
-        #region Public Inferface
+        #region Public Interface
         /// <summary>
         /// 0 for an automatic series, 1 for a manual one
         /// </summary>
